@@ -6,13 +6,11 @@ using Xunit;
 public class MainTests
 {
     // Runs the program as the process would: through its assembly's entry point, in a fresh folder.
-    static string Run(string xml)
+    static void Run(string xml)
     {
-        var dir = Directory.CreateTempSubdirectory().FullName;
-        Directory.SetCurrentDirectory(dir);
+        Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
         File.WriteAllText("in.xml", xml, Encoding.Latin1);
         Assembly.Load("edwhxml2json").EntryPoint.Invoke(null, new object[] { new[] { "in.xml", "out.json" } });
-        return dir;
     }
 
     [Fact]
