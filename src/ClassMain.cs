@@ -25,11 +25,11 @@ namespace edwhxml2json
                     sourceFile = sr.ReadToEnd();
                 }
                 // Moet eerst deze stap omdat de edwh-xml defect is.
-                XDocument xd2 = XDocument.Parse(sourceFile);
+                XDocument xd = XDocument.Parse(sourceFile);
                 // The text is already decoded from Latin-1, so the declaration's encoding no
                 // longer applies and is removed before reloading.
-                xd2.Declaration = null;
-                document.LoadXml(xd2.ToString());
+                xd.Declaration = null;
+                document.LoadXml(xd.ToString());
                 output = JsonConvert.SerializeXmlNode(document, Newtonsoft.Json.Formatting.Indented);
 
 
@@ -45,9 +45,9 @@ namespace edwhxml2json
             {
                 output = "Error " + ex.Message;
                 // Relative to the working directory and overwritten on each failure.
-                using (StreamWriter sw1 = File.CreateText("jsonerror.txt"))
+                using (StreamWriter sw = File.CreateText("jsonerror.txt"))
                 {
-                    sw1.WriteLine(output);
+                    sw.WriteLine(output);
                 }
             }
 
